@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+
+namespace CommonFunction
+{
+    public class clTouchTimeInfo
+    {
+    }
+
+    public class clTouchRecordInfo
+    {
+    }
+}

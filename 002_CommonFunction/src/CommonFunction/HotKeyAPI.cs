@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+namespace CommonFunction
+{
+    public delegate void HotkeyEventHandler(int HotKeyID);
+}

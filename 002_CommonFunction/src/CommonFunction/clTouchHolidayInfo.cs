@@ -1,0 +1,9 @@
+namespace CommonFunction
+{
+    /// <summary>
+    /// Declares no members, so an instance carries no data.
+    /// </summary>
+    public class clTouchHolidayInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+using MeldeLio;
+using CommonFunction;
+
+namespace MeldeLio 
+{
+}

@@ -1,0 +1,8 @@
+namespace MeldeLio
+{
+    struct LASTINPUTINFO
+    {
+        public uint cbSize;
+        public uint dwTime;
+    }
+}
