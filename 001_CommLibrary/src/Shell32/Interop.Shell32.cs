@@ -21,4 +21,9 @@ namespace Shell32
         [return: MarshalAs(UnmanagedType.BStr)]
         string GetDetailsOf([In, MarshalAs(UnmanagedType.Struct)] object vItem, [In] int iColumn);
     }
+
+    [ComImport, Guid("FAC32C80-CBE4-11CE-8350-444553540000"), TypeIdentifier]
+    public interface FolderItem
+    {
+    }
 }
