@@ -150,18 +150,18 @@ namespace CommLibrary
 
             strLanguage = CultureInfo.CurrentUICulture.Name;
 
-            // Simplified Chinese cultures map to ZH-CHS, the traditional ones (TW, SG, MO, HK) to
+            // Simplified Chinese cultures (CN, SG) map to ZH-CHS, the traditional ones (TW, MO, HK) to
             // ZH-CHT, and every other culture, including the invariant culture with an empty name,
             // to EN.
             switch (strLanguage.ToUpper())
             {
                 case "ZH-CHS":
                 case "ZH-CN":
+                case "ZH-SG":
                     strLanguage = "ZH-CHS";
                     break;
                 case "ZH-CHT":
                 case "ZH-TW":
-                case "ZH-SG":
                 case "ZH-MO":
                 case "ZH-HK":
                     strLanguage = "ZH-CHT";
@@ -323,9 +323,8 @@ namespace CommLibrary
         /// <returns></returns> 
         public static bool isCheckIP(string strInput)
         {
-            // This pattern has no anchors, so any string containing one digit matches; IsIpAddress
-            // does the full dotted-quad check.
-            string patten = @"(25[0-5]|2[0-4]\d|[0-1]\d{2}|[1-9]?\d)";
+            // Four dot-separated octets of 0 to 255, anchored at both ends.
+            string patten = @"^(25[0-5]|2[0-4]\d|[0-1]\d{2}|[1-9]?\d)(\.(25[0-5]|2[0-4]\d|[0-1]\d{2}|[1-9]?\d)){3}$";
             Regex regex = new Regex(patten);
             return regex.IsMatch(strInput);
         }
@@ -437,7 +436,7 @@ namespace CommLibrary
             {
                 // Each byte becomes two uppercase hex digits, for example 0x0A gives "0A"; with
                 // haveSpace every byte, including the last, is followed by a space.
-                for (int i = start; i < length; i++)
+                for (int i = start; i < start + length; i++)
                     if (haveSpace)
                         returnStr = returnStr + bData[i].ToString("X2") + " ";
                     else
@@ -718,7 +717,7 @@ namespace CommLibrary
             int num = 0;
             for (int i = 0; i < length; i++)
             {
-                num += buffer[i] << (4 * i);
+                num += buffer[start + i] << (8 * i);
             }
             return num;
         }

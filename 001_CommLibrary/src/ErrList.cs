@@ -15,9 +15,7 @@ namespace CommLibrary
             string strPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             string filePath = strPath + "PollingData.txt";
 
-            // OpenOrCreate writes from offset 0 without truncating, so a shorter buffer overwrites
-            // only the start of an existing file and leaves the old tail.
-            FileStream fs = File.Open(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream fs = File.Open(filePath, FileMode.Create, FileAccess.ReadWrite);
 
             BinaryWriter writer = new BinaryWriter(fs);
             writer.Write(databuffer);
@@ -32,19 +30,16 @@ namespace CommLibrary
 
             string filePath = strPath + "Errorlog.text";
 
-            // On the first call the file is only created and the message is not written; later
-            // calls append the message with the current time and a CRLF.
+            // Each call appends the message with the current time and a CRLF; the first call
+            // creates the file.
             if (!System.IO.File.Exists(filePath))
             {
                 System.IO.File.CreateText(filePath).Close();
             }
-            else
-            {
-                System.DateTime sbBuffer = System.DateTime.Now;
+            System.DateTime sbBuffer = System.DateTime.Now;
 
-                File.AppendAllText(filePath, err + "  " +  sbBuffer.ToString());
-                File.AppendAllText(filePath, System.String.Format("\r\n"));
-            }
+            File.AppendAllText(filePath, err + "  " +  sbBuffer.ToString());
+            File.AppendAllText(filePath, System.String.Format("\r\n"));
             
         }
     }

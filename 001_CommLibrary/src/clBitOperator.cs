@@ -72,10 +72,9 @@ namespace CommLibrary
                     bOut[q] = Convert.ToByte(sBin.Substring(i, 8), 2);
                     q++;
                 }
+                bReturn = true;
             }
             catch { }
-            // bReturn is never set to true, so the result does not report whether conversion
-            // succeeded.
             return bReturn;
         }
 

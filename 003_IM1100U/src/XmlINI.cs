@@ -17,7 +17,7 @@ namespace IM1100U
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.InnerXml = "<Settings></Settings>";
-                xmlDoc.Save(System.Windows.Forms.Application.StartupPath + "\\Config.xml");
+                xmlDoc.Save(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Config.xml");
             }
         }
         /// <summary>
@@ -112,12 +112,11 @@ namespace IM1100U
                     xmldoc.DocumentElement.AppendChild(xmlelem);
                     xmldoc.Save(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "\\Config.xml");
                 }
-                // The result is always true, including when loading or saving throws.
                 return true;
             }
             catch
             {
-                return true;
+                return false;
             }
         }
 
@@ -148,7 +147,7 @@ namespace IM1100U
             }
             catch
             {
-                return true;
+                return false;
             }
         }
 
@@ -179,7 +178,7 @@ namespace IM1100U
             }
             catch
             {
-                return true;
+                return false;
             }
         }
         /// <summary>

@@ -19,7 +19,7 @@ namespace MeldeLio
            tableschema.Add("subno,string");
            tableschema.Add("cht,string");
            tableschema.Add("eng,string");
-           DataTable dtt= csxml.ReadXML(clSelleVelInfo.strXMLLangPath, tableschema);
+           DataTable dtt= csxml.ReadXML(sXmlFile, tableschema);
            // An empty key returns the whole loaded table. A null key throws.
            if (spkey.Length > 0)
            {

@@ -54,9 +54,9 @@ namespace MeldeLio
         }
         //開始顯示功能
         public void startShow() {
-            // Sets Enabled, not Visible, and does not reset ITimer.
+            // Shows the banner again; ITimer is not reset.
             lblMsg.Text = _sMessage;
-            this.Enabled = true;
+            this.Visible = true;
             timer1.Enabled = true;
         }
     }
