@@ -79,3 +79,20 @@ public class CardTests
         Assert.StartsWith("OPEN PORT ERROR:", error);
     }
 }
+
+public class CardCodeTests
+{
+    [Fact]
+    public void EncryptsCardCodesAndDerivesUid8()
+    {
+        clTouchCardInfo card = new clTouchCardInfo();
+        card.UID = "333649202108006544";
+        Assert.Equal("04A15C2E90803D7B", card.UID8);
+
+        byte[] uid = { 0x04, 0xA1, 0x5C, 0x2E, 0x7B, 0x3D, 0x80, 0x90 };
+        Assert.Equal("446bb007", card.TypeEncrypt("12345678", uid, "3100000025230410265C3123"));
+        Assert.Equal("c6392b45", card.TypeEncrypt("ABCDEFGH", uid, "0102030405060708090A0B0C"));
+        Assert.Equal("3b7ed602", card.UnitEncrypt("ABCDEFGH", uid, "00112233445566778899AABBCCDDEEFF",
+            "0F0E0D0C0B0A09080706050403020100", "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", 3));
+    }
+}
