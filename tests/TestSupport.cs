@@ -36,9 +36,9 @@ static class TestSupport
         }
     }
 
-    public static void WaitFor(Func<bool> condition)
+    public static void WaitFor(Func<bool> condition, int milliseconds = 5000)
     {
-        for (int i = 0; i < 100 && !condition(); i++)
+        for (int i = 0; i < milliseconds / 50 && !condition(); i++)
             Thread.Sleep(50);
         Assert.True(condition());
     }
