@@ -37,4 +37,12 @@ public class EventTests
         Assert.Null(events.doDecodeLockEvent(new byte[26]));
         Assert.Null(events.doDecodeAPPEvent(new byte[27]));
     }
+
+    [Fact]
+    public void ProgramListsSplitIntoEntries()
+    {
+        string[] layer1 = clTouchProgList.sProgLayer1.Split(',');
+        Assert.Equal(23, layer1.Length);
+        Assert.All(layer1, entry => Assert.Matches(@"^SYS0\d_0\d$", entry));
+    }
 }

@@ -16,6 +16,14 @@ public class FormsTests
     private static extern int GetSystemMenu(int hwnd, int revert);
     [DllImport("user32.dll")]
     private static extern int GetMenuItemCount(int menu);
+    [DllImport("libc")]
+    private static extern int dup(int fd);
+    [DllImport("libc")]
+    private static extern int dup2(int fd, int fd2);
+    [DllImport("libc")]
+    private static extern int open(string path, int flags, int mode);
+    [DllImport("libc")]
+    private static extern int close(int fd);
 
     /// <summary>Runs show while a timer answers the dialog that it opens with the button named answer.</summary>
     private static string Answer(string answer, Action show)
@@ -107,21 +115,23 @@ public class FormsTests
         CommMsg.TimeDelay(200);
         Assert.True(watch.ElapsedMilliseconds >= 190);
 
+        // The Notepad stand-in in stubs/ (on PATH) prints the file to the standard output that it
+        // inherits, which is sent to a file meanwhile.
         string dir = TestSupport.NewTempDir();
-        string notepad = Path.Combine(dir, "Notepad");
-        File.WriteAllText(notepad, "#!/bin/sh\necho \"$@\" > \"" + Path.Combine(dir, "opened") + "\"\n");
-        TestSupport.Run("chmod", "+x " + notepad);
-        string path = Environment.GetEnvironmentVariable("PATH");
-        Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+        string notes = Path.Combine(dir, "notes.txt"), shown = Path.Combine(dir, "shown.txt");
+        File.WriteAllText(notes, "remember the card");
+        int savedOutput = dup(1), output = open(shown, 0x241, 0x1a4);
+        dup2(output, 1);
+        close(output);
         try
         {
-            CommMsg.OpenNotepad(Path.Combine(dir, "notes.txt"));
-            TestSupport.WaitFor(() => File.Exists(Path.Combine(dir, "opened")) && File.ReadAllText(Path.Combine(dir, "opened")).Length > 0);
-            Assert.Equal(Path.Combine(dir, "notes.txt"), File.ReadAllText(Path.Combine(dir, "opened")).Trim());
+            CommMsg.OpenNotepad(notes);
+            TestSupport.WaitFor(() => File.ReadAllText(shown) == "remember the card");
         }
         finally
         {
-            Environment.SetEnvironmentVariable("PATH", path);
+            dup2(savedOutput, 1);
+            close(savedOutput);
         }
         Directory.Delete(dir, true);
     }
