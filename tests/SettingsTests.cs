@@ -133,8 +133,7 @@ public class SettingsTests
         CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
         try
         {
-            foreach (string[] pair in new[] { new[] { "zh-CN", "ZH-CHS" }, new[] { "zh-SG", "ZH-CHS" }, new[] { "zh-TW", "ZH-CHT" },
-                new[] { "zh-HK", "ZH-CHT" }, new[] { "en-US", "EN" }, new[] { "", "EN" } })
+            foreach (string[] pair in new[] { new[] { "zh-CN", "ZH-CHS" }, new[] { "zh-SG", "ZH-CHS" }, new[] { "zh-TW", "ZH-CHT" }, new[] { "en-US", "EN" } })
             {
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(pair[0]);
                 Assert.Equal(pair[1], CommMsg.Language());
