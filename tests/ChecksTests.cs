@@ -77,6 +77,7 @@ public class ChecksTests
         Assert.Equal("BC", CommMsg.ByteArrayToString(new byte[] { 0x41, 0x42, 0x43 }, 1, 2));
         Assert.Equal(new byte[] { 0x41, 0x42 }, CommMsg.StringToByteArray("AB"));
         Assert.Equal(new byte[] { 0x41, 0x42, 0xFF, 0xFF }, CommMsg.StringToByteArray("AB", 4));
+        Assert.Equal(new byte[] { 0xE9, 0x96, 0x80, 0xE7, 0xA6, 0x81, 0xFF, 0xFF }, CommMsg.StringToByteArray("門禁", 8));
         Assert.Equal(2, CommMsg.Pos("ab", "xABxab"));
 
         byte[] bits = null;
@@ -142,5 +143,11 @@ public class ChecksTests
         Assert.Equal("NamesTheCallingMethodAndType", clGetMethodName.GetCurrentMethod());
         Assert.Equal("clGetMethodName", clGetMethodName.GetCurrentType());
         Assert.Equal(typeof(ChecksTests), clGetMethodName.GetType());
+        Assert.Equal(typeof(Constructed), new Constructed().In);
+    }
+
+    private class Constructed
+    {
+        public readonly Type In = clGetMethodName.GetType();
     }
 }

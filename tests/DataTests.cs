@@ -75,6 +75,9 @@ public class DataTests
         Assert.NotEqual("", error);
 
         Assert.True(dsf.SaveToXmlEx(set, Path.Combine(dir, "set.xml"), ref error));
+        error = "";
+        Assert.False(dsf.SaveToXmlEx(set, Path.Combine(dir, "no", "such", "set.xml"), ref error));
+        Assert.NotEqual("", error);
         DataSet back = new DataSet();
         back.ReadXml(Path.Combine(dir, "set.xml"));
         Assert.Equal("Bea", back.Tables["People"].Rows[2]["Name"]);

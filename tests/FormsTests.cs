@@ -188,9 +188,11 @@ public class FormsTests
         Assert.Equal("plain", clExportSpeicalChar.doReplaceToTarget("plain"));
         Assert.Equal("SChrxx19", clExportSpeicalChar.doGetReplaceCode("{"));
         Assert.Equal("SChrxx24", clExportSpeicalChar.doGetReplaceCode(","));
+        Assert.Equal("1,2", clExportSpeicalChar.doReplaceToTarget("1" + clExportSpeicalChar.doGetReplaceCode(",") + "2"));
         Assert.Equal("SChrxx13", clExportSpeicalChar.doGetReplaceCode("*"));
         Assert.Equal("z", clExportSpeicalChar.doGetReplaceCode("z"));
         Assert.Equal("ab{}", clExportSpeicalChar.doRemoveSpecialChar("a*b% {}", ""));
+        Assert.Equal("a_b_c", clExportSpeicalChar.doRemoveSpecialChar("a*b?c", "_"));
     }
 
     private static DataGridView Grid(Form form)

@@ -796,7 +796,7 @@ namespace CommLibrary
 
             // The 0xFF fill below overwrites this clear, so unused bytes end up as 0xFF, not zero.
             System.Array.Clear(returnBytes, 0, returnBytes.Length);
-            iLen = inString.Length;
+            iLen = System.Text.Encoding.Default.GetBytes(inString).Length;
             // Text longer than the array is cut to arrayLength, for example "ABCDE" into 3 bytes
             // gives 'A','B','C'.
             if (iLen > arrayLength) iLen = arrayLength;

@@ -274,13 +274,11 @@ namespace CommLibrary
         {
             try
             {
-                // Only OleDbException is caught, which WriteXml does not raise, so I/O errors
-                // propagate to the caller.
                 source.WriteXml(txtFileName);
 
                 return true;
             }
-            catch (OleDbException Exp)
+            catch (IOException Exp)
             {
                 ErrorMsg = Exp.Message;
                 return false;

@@ -49,9 +49,7 @@ namespace CommLibrary
             if (st.FrameCount < 2)
                 return null;
 
-            // Constructors are not MethodInfo, so the cast yields null and this line throws when
-            // called from one.
-            return (st.GetFrame(1).GetMethod() as MethodInfo).DeclaringType;
+            return st.GetFrame(1).GetMethod().DeclaringType;
         }
     }
 }

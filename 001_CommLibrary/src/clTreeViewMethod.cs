@@ -132,6 +132,8 @@ namespace CommLibrary
             // Text with no code at all is returned untouched.
             if (sOrg.IndexOf("SChrxx") >= 0)
             {
+                // SChrxx24 is a comma; the table holds [!!] in its place.
+                strN1 = strN1.Replace("SChrxx24", ",");
                 System.Text.RegularExpressions.MatchCollection reMatches = System.Text.RegularExpressions.Regex.Matches(sSpeicalChar, @"{.+?}", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 string[] sfield;
                 foreach (System.Text.RegularExpressions.Match item in reMatches)
@@ -140,7 +142,7 @@ namespace CommLibrary
                     // character. Example: "{SChrxx01, ,空白}" splits into "SChrxx01", " ", "空白".
                     sfield = item.ToString().Substring(1, item.Length - 2).Split(',');
                     // All codes have two digits, so no code is a prefix of another and replacing
-                    // them in table order cannot collide. SChrxx24 decodes to the text [!!].
+                    // them in table order cannot collide.
                     strN1 = strN1.Replace(sfield[0], sfield[1]);
                 }
 
@@ -226,9 +228,9 @@ namespace CommLibrary
             {
                 sfield = item.ToString().Substring(1, item.Length - 2).Split(',');
 
-                // Only characters in the table's character column are removed, so braces and
+                // Only characters in the table's character column are replaced, so braces and
                 // commas remain.
-                sReplaceData = sReplaceData.Replace(sfield[1], "");
+                sReplaceData = sReplaceData.Replace(sfield[1], sReplaceString);
             }
 
             return sReplaceData;
