@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using CommonFunction;
 using MeldeLio;
@@ -67,6 +68,11 @@ public class CardTests
             string message = "";
             Assert.False(card.DoVerifyCard(ref message));
             Assert.Equal("ERROR,LOGIN FAILED\n", message);
+
+            // Verifying before any card was read throws, and the port is closed all the same.
+            string pts = TestSupport.Run("readlink", "-f " + reader.Port).Trim();
+            Assert.Throws<NullReferenceException>(() => new clTouchCardInfo().DoVerifyCard(ref message));
+            Assert.DoesNotContain(pts, TestSupport.Run("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd"));
         }
 
         TestSupport.WriteConfig("<IM1000Port>/nonexistent/ttyIM1000</IM1000Port><IM1000timeout>500</IM1000timeout>");

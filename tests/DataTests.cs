@@ -113,6 +113,9 @@ public class DataTests
         Assert.Equal(2, split.Rows.Count);
         Assert.Equal(new object[] { "a", "b", "c", DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value }, split.Rows[0].ItemArray);
         Assert.Equal(3, clTempDataTable.getData(file, "").Rows.Count);
+        string noCht = Path.Combine(dir, "nocht.xml");
+        File.WriteAllText(noCht, "<Root><XmlData><pkey>K3</pkey><subno>4</subno><cht></cht></XmlData></Root>");
+        Assert.Equal(DBNull.Value, clTempDataTable.getData(noCht, "K3").Rows[0]["col1"]);
         Assert.Equal(3, new clReadXML().ReadXML(file, schema).Rows.Count);
 
         clSelleVelInfo.strXMLLangPath = Path.Combine(dir, "other.xml");

@@ -27,7 +27,7 @@ public class EventTests
         clAppEvent appEvent = events.doDecodeAPPEvent(appRecord);
         Assert.Equal("0003", appEvent.appLocktype);
         Assert.Equal("0004", appEvent.appLockgroup);
-        Assert.Equal((short)16, appEvent.appLockid);
+        Assert.Equal(16, appEvent.appLockid);
         Assert.Equal("112233445566", appEvent.appLockmac);
         Assert.Equal(new DateTime(2025, 12, 1, 8, 30, 0), appEvent.appLockoptime);
         Assert.Equal("07", appEvent.appLockeventcode);

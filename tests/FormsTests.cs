@@ -265,6 +265,7 @@ public class FormsTests
             banner.SMessage = "Again";
             banner.startShow();
             Assert.True(banner.Visible);
+            Assert.Equal(2, banner.ITimer);
             Assert.Equal("Again", label.Text);
         }
     }

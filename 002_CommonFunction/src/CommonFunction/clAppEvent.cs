@@ -19,8 +19,8 @@ namespace CommonFunction
             set { _appLockgroup = value; }
         }
 
-        private short _appLockid;
-        public short appLockid
+        private int _appLockid;
+        public int appLockid
         {
             get { return _appLockid; }
             set { _appLockid = value; }

@@ -48,7 +48,7 @@ namespace CommonFunction
                 sData = sData.Substring(4);
                 appEvents.appLockgroup = sData.Substring(2, 2) + sData.Substring(0, 2);
                 sData = sData.Substring(4);
-                appEvents.appLockid = Convert.ToInt16(sData.Substring(2, 2) + sData.Substring(0, 2),16);
+                appEvents.appLockid = Convert.ToInt32(sData.Substring(2, 2) + sData.Substring(0, 2),16);
                 sData = sData.Substring(4);
                 appEvents.appLockmac = sData.Substring(0, 12);
                 sData = sData.Substring(12);

@@ -19,20 +19,20 @@ namespace CommonFunction
             DataTable xmldt = new DataTable("XmlData");
             try
             {
+                foreach (string sourcestr in tableschema)
+                {
+                    string[] sourcestrs = sourcestr.Split(',');
+                    if (sourcestrs[1] == "string")
+                    {
+                        xmldt.Columns.Add(sourcestrs[0], typeof(string));
+                    }
+                    if (sourcestrs[1] == "int")
+                    {
+                        xmldt.Columns.Add(sourcestrs[0], typeof(int));
+                    }
+                }
                 using (Stream xmlstrem = new FileStream(file, FileMode.Open, FileAccess.Read))
                 {
-                    foreach (string sourcestr in tableschema)
-                    {
-                        string[] sourcestrs = sourcestr.Split(',');
-                        if (sourcestrs[1] == "string")
-                        {
-                            xmldt.Columns.Add(sourcestrs[0], typeof(string));
-                        }
-                        if (sourcestrs[1] == "int")
-                        {
-                            xmldt.Columns.Add(sourcestrs[0], typeof(int));
-                        }
-                    }
                     xmldt.ReadXml(xmlstrem);
                     return xmldt;
                 }

@@ -64,9 +64,10 @@ namespace CommonFunction
             foreach (DataRow drt in dt.Rows)
             {
                 // Drops the first and last character of cht and splits the rest on commas, so
-                // "(a,b,c)" fills col1 to col3. Text shorter than two characters, or more than
-                // eight parts, throws. Columns after the last part stay DBNull.
-                string[] sc = drt["cht"].ToString().Substring(1, drt["cht"].ToString().Length - 2).Split(',');
+                // "(a,b,c)" fills col1 to col3. Text shorter than two characters gives a row of
+                // DBNull; more than eight parts throws. Columns after the last part stay DBNull.
+                string sCht = drt["cht"].ToString();
+                string[] sc = sCht.Length < 2 ? new string[0] : sCht.Substring(1, sCht.Length - 2).Split(',');
                 DataRow _nDr = dtCol.Rows.Add();
                 for (int y = 0; y < sc.Length; y++)
                     _nDr["col" + (y + 1).ToString()] = sc[y];

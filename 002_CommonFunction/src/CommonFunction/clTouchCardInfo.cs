@@ -71,7 +71,7 @@ namespace CommonFunction
                     _UID8 = _UID8.Substring(0, 8) + _UID8.Substring(14, 2) + _UID8.Substring(12, 2) + _UID8.Substring(10, 2) + _UID8.Substring(8, 2);
                 }
                 catch
-                { }
+                { _UID8 = null; }
             }
         }
 
@@ -490,7 +490,7 @@ namespace CommonFunction
                 if (!(msg.IndexOf("OK,") < 0))
                 {
                     bRetValue = true;
-                    _UID = msg.Substring(3, msg.Length - 3);
+                    UID = msg.Substring(3, msg.Length - 3);
 
                     _uidcode = new byte[8];
                     Array.Clear(_uidcode, 0, 8);
@@ -539,23 +539,28 @@ namespace CommonFunction
                 return bRetValue;
             }
 
-            //读操作前
-            string strAKeyEncrypt = AKeyEncrypt(uidcode);
-            string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
-            msg += readResult + "\n";
-
-            //正常OK
-            if (readResult.IndexOf("OK,") < 0)
+            try
             {
-                bRetValue = false;
-                message = msg;
-            }
-            else
-            {
-                bRetValue = true;
-            }
+                //读操作前
+                string strAKeyEncrypt = AKeyEncrypt(uidcode);
+                string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
+                msg += readResult + "\n";
 
-            OIM1000.SERIALCOM.Close();
+                //正常OK
+                if (readResult.IndexOf("OK,") < 0)
+                {
+                    bRetValue = false;
+                    message = msg;
+                }
+                else
+                {
+                    bRetValue = true;
+                }
+            }
+            finally
+            {
+                OIM1000.SERIALCOM.Close();
+            }
             return bRetValue;
         }
 
@@ -600,42 +605,47 @@ namespace CommonFunction
                 return retValue;
             }
 
-            //读操作前
-            string strAKeyEncrypt = AKeyEncrypt(uidcode);
-            string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
-            msg += readResult + "\n";
-
-            //正常OK
-            if (readResult.IndexOf("OK,") < 0)
+            try
             {
-                retValue = false;
-                message = msg;
-            }
-            else
-            {
-                //写数据块前 进行 正常验证工作
-                clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
-
-                string valuekey = "";
-                if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
-                {
-                    valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
-                }
-
-                readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
-
-                //读写卡失败
+                //读操作前
+                string strAKeyEncrypt = AKeyEncrypt(uidcode);
+                string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
                 msg += readResult + "\n";
+
+                //正常OK
                 if (readResult.IndexOf("OK,") < 0)
                 {
                     retValue = false;
                     message = msg;
                 }
-            }
-            //读写卡失败
-            message = msg;
+                else
+                {
+                    //写数据块前 进行 正常验证工作
+                    clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
 
-            OIM1000.SERIALCOM.Close();
+                    string valuekey = "";
+                    if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
+                    {
+                        valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
+                    }
+
+                    readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
+
+                    //读写卡失败
+                    msg += readResult + "\n";
+                    if (readResult.IndexOf("OK,") < 0)
+                    {
+                        retValue = false;
+                        message = msg;
+                    }
+                }
+                //读写卡失败
+                message = msg;
+            }
+            finally
+            {
+                OIM1000.SERIALCOM.Close();
+            }
             return retValue;
         }
 
@@ -680,42 +690,47 @@ namespace CommonFunction
                 return retValue;
             }
 
-            //读操作前
-            string strAKeyEncrypt = AKeyEncrypt(uidcode);
-            string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
-            msg += readResult + "\n";
-
-            //正常OK
-            if (readResult.IndexOf("OK,") < 0)
+            try
             {
-                retValue = false;
-                message = msg;
-            }
-            else
-            {
-                //写数据块前 进行 正常验证工作
-                clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
-
-                string valuekey = "";
-                if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
-                {
-                    valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
-                }
-
-                readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
-
-                //读写卡失败
+                //读操作前
+                string strAKeyEncrypt = AKeyEncrypt(uidcode);
+                string readResult = OIM1000.IM1000LoginCard(0, strAKeyEncrypt);
                 msg += readResult + "\n";
+
+                //正常OK
                 if (readResult.IndexOf("OK,") < 0)
                 {
                     retValue = false;
                     message = msg;
                 }
-            }
-            //读写卡失败
-            message = msg;
+                else
+                {
+                    //写数据块前 进行 正常验证工作
+                    clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
 
-            OIM1000.SERIALCOM.Close();
+                    string valuekey = "";
+                    if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
+                    {
+                        valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
+                    }
+
+                    readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
+
+                    //读写卡失败
+                    msg += readResult + "\n";
+                    if (readResult.IndexOf("OK,") < 0)
+                    {
+                        retValue = false;
+                        message = msg;
+                    }
+                }
+                //读写卡失败
+                message = msg;
+            }
+            finally
+            {
+                OIM1000.SERIALCOM.Close();
+            }
             return retValue;
         }
 
@@ -758,58 +773,65 @@ namespace CommonFunction
                 return retValue;
             }
 
-            //将一整张卡除去第一个块，64块之外 的块数据，还原为FFHxN的形式。
-            string strAKeyEncrypt = AKeyEncrypt(uidcode);
-            string readResult = "";
-            for (int a = 0; a <= 15; a++)
+            try
             {
-                readResult = OIM1000.IM1000LoginCard(a, strAKeyEncrypt);
-                msg = readResult + "\n";
-                if (readResult.IndexOf("OK,") < 0)
+                //将一整张卡除去第一个块，64块之外 的块数据，还原为FFHxN的形式。
+                string strAKeyEncrypt = AKeyEncrypt(uidcode);
+                string readResult = "";
+                for (int a = 0; a <= 15; a++)
                 {
-                    retValue = false;
-                    message = msg;
-                    break;
-                }
+                    readResult = OIM1000.IM1000LoginCard(a, strAKeyEncrypt);
+                    msg = readResult + "\n";
+                    if (readResult.IndexOf("OK,") < 0)
+                    {
+                        retValue = false;
+                        message = msg;
+                        break;
+                    }
 
-                if (a > 0)
-                {
+                    if (a > 0)
+                    {
+                        System.Threading.Thread.Sleep(10);
+                        readResult = OIM1000.writeblockstr(a * 4 + 0, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
+                        msg += readResult + "\n";
+                        if (readResult.IndexOf("OK,") < 0) retValue = false;
+                    }
+
                     System.Threading.Thread.Sleep(10);
-                    readResult = OIM1000.writeblockstr(a * 4 + 0, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
+                    readResult = OIM1000.writeblockstr(a * 4 + 1, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
                     msg += readResult + "\n";
+                    if (readResult.IndexOf("OK,") < 0) retValue = false;
+
+                    System.Threading.Thread.Sleep(10);
+                    readResult = OIM1000.writeblockstr(a * 4 + 2, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
+                    msg += readResult + "\n";
+                    if (!retValue || readResult.IndexOf("OK,") < 0)
+                    {
+                        retValue = false;
+                        message = msg;
+                        break;
+                    }
                 }
 
-                System.Threading.Thread.Sleep(10);
-                readResult = OIM1000.writeblockstr(a * 4 + 1, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
-                msg += readResult + "\n";
 
-                System.Threading.Thread.Sleep(10);
-                readResult = OIM1000.writeblockstr(a * 4 + 2, "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF", "");
-                msg += readResult + "\n";
-                if (readResult.IndexOf("OK,") < 0)
+                //读写卡失败
+                if (retValue)
                 {
-                    retValue = false;
-                    message = msg;
-                    break;
+                    msg += readResult + "\n";
+                    if (readResult.IndexOf("OK,") < 0)
+                    {
+                        retValue = false;
+                        message = msg;
+                    }
                 }
+
+                //读写卡失败
+                message = msg;
             }
-
-
-            //读写卡失败
-            if (retValue)
+            finally
             {
-                msg += readResult + "\n";
-                if (readResult.IndexOf("OK,") < 0)
-                {
-                    retValue = false;
-                    message = msg;
-                }
+                OIM1000.SERIALCOM.Close();
             }
-
-            //读写卡失败
-            message = msg;
-
-            OIM1000.SERIALCOM.Close();
             return retValue;
         }
 

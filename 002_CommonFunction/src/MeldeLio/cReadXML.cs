@@ -18,22 +18,22 @@ namespace MeldeLio
            DataTable table = new DataTable("XmlData");
            try
            {
+               // Columns are declared before loading, so the table has a schema and these
+               // types. Types other than "string" or "int" add no column.
+               foreach (var item in tableschema)
+               {
+                   string[] sw = item.Split(',');
+                   if (sw[1] == "string")
+                   {
+                       table.Columns.Add(sw[0], typeof(string));
+                   }
+                   if (sw[1] == "int")
+                   {
+                       table.Columns.Add(sw[0], typeof(int));
+                   }
+               }
                using (Stream stream = new FileStream(file, FileMode.Open, FileAccess.Read))
                {
-                   // Columns are declared before loading, so the table has a schema and these
-                   // types. Types other than "string" or "int" add no column.
-                   foreach (var item in tableschema)
-                   {
-                       string[] sw = item.Split(',');
-                       if (sw[1] == "string")
-                       {
-                           table.Columns.Add(sw[0], typeof(string));
-                       }
-                       if (sw[1] == "int")
-                       {
-                           table.Columns.Add(sw[0], typeof(int));
-                       }
-                   }
                    table.ReadXml(stream);
                    return table;
                }

@@ -14,11 +14,13 @@ namespace MeldeLio
         /// gives about three seconds.
         /// </summary>
         private int _iTimer;
+        // The value last given to ITimer, which startShow counts down from again.
+        private int _iStartTimer;
 
         public int ITimer
         {
             get { return _iTimer; }
-            set { _iTimer = value; }
+            set { _iTimer = value; _iStartTimer = value; }
         }
 
         private string _sMessage;
@@ -54,7 +56,8 @@ namespace MeldeLio
         }
         //開始顯示功能
         public void startShow() {
-            // Shows the banner again; ITimer is not reset.
+            // Shows the banner again for the ticks last given to ITimer.
+            _iTimer = _iStartTimer;
             lblMsg.Text = _sMessage;
             this.Visible = true;
             timer1.Enabled = true;
