@@ -109,6 +109,12 @@ public class FormsTests
             int before = GetMenuItemCount(GetSystemMenu(handle, 0));
             CommMsg.DisableMenuItem(handle);
             Assert.Equal(before - 1, GetMenuItemCount(GetSystemMenu(handle, 0)));
+
+            UserControl banner = new UserControl { Name = "ucBanner" };
+            panel.Controls.Add(banner);
+            object found = null;
+            CommMsg.MyFindControl(form.Controls, "UCBANNER", ref found);
+            Assert.Same(banner, found);
         }
 
         Stopwatch watch = Stopwatch.StartNew();
@@ -183,7 +189,7 @@ public class FormsTests
         Assert.Equal("hi!", captured);
 
         string coded = clExportSpeicalChar.doReplaceToSource("a b#{x},");
-        Assert.Equal("aSChrxx01bSChrxx05SChrxx19xSChrxx20,", coded);
+        Assert.Equal("aSChrxx01bSChrxx05SChrxx19xSChrxx20SChrxx24", coded);
         Assert.Equal("a b#{x},", clExportSpeicalChar.doReplaceToTarget(coded));
         Assert.Equal("plain", clExportSpeicalChar.doReplaceToTarget("plain"));
         Assert.Equal("SChrxx19", clExportSpeicalChar.doGetReplaceCode("{"));

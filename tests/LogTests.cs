@@ -97,8 +97,9 @@ public class LogTests
         ErrList.AddErr(new byte[] { 9 });
         Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(Path.Combine(app, "PollingData.txt")));
 
-        AStorerBase.SaveByteArray2FileEnd(dir + "/bin/", "data.bin", new byte[] { 1 });
-        AStorerBase.SaveByteArray2FileEnd(dir + "/bin/", "data.bin", new byte[] { 2, 3 });
+        Assert.True(AStorerBase.SaveByteArray2FileEnd(dir + "/bin/", "data.bin", new byte[] { 1 }));
+        Assert.True(AStorerBase.SaveByteArray2FileEnd(dir + "/bin/", "data.bin", new byte[] { 2, 3 }));
+        Assert.False(AStorerBase.SaveByteArray2FileEnd(dir + "/bin/data.bin/", "data.bin", new byte[] { 4 }));
         AStorerBase.SaveByteArray2FileEnd(dir + "/none/", "data.bin", new byte[0]);
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(dir, "bin", "data.bin")));
         Assert.False(Directory.Exists(Path.Combine(dir, "none")));

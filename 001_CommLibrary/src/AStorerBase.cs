@@ -146,10 +146,11 @@ namespace CommLibrary
         /// <param name="inPath">The destination path</param>
         /// <param name="inFile">The destination file Name</param>
         /// <param name="inByteArray">Array to save</param>
-        public static void SaveByteArray2FileEnd(string inPath, string inFile, byte[] inByteArray)
+        /// <returns>False when the folder or file could not be written</returns>
+        public static bool SaveByteArray2FileEnd(string inPath, string inFile, byte[] inByteArray)
         {
             // Null or empty data returns before any folder or file is created.
-            if (inByteArray == null || inByteArray.Length == 0) return;
+            if (inByteArray == null || inByteArray.Length == 0) return true;
             try
             {
                 if (!Directory.Exists(inPath)) Directory.CreateDirectory(inPath);
@@ -162,11 +163,13 @@ namespace CommLibrary
                     binFile.Flush();
                     binFile.Close();
                 }
+                return true;
             }
             catch (Exception e)
             {
-                // Errors are printed to the console and not rethrown.
+                // Errors are printed to the console and reported by the false result.
                 Console.WriteLine("Happened Exception:\n" + e.ToString());
+                return false;
             }
         }
         #endregion General Method

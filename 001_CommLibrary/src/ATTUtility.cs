@@ -442,11 +442,12 @@ namespace CommLibrary
         public Boolean SaveDataToExcelEx(DataSet source, String excelFileName, ref String ErrorMsg)
         {
             if (!excelFileName.ToLower().EndsWith(".xls")) excelFileName += ".xls";
+            OleDbConnection myConn = null;
             try
             {
                 // The Jet 4.0 provider only loads in a 32-bit process.
                 string connStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + excelFileName + ";Extended Properties=Excel 8.0;";
-                OleDbConnection myConn = new OleDbConnection(connStr);
+                myConn = new OleDbConnection(connStr);
                 myConn.Open();
                 OleDbCommand myCmd = new OleDbCommand();
                 OleDbDataAdapter myDa = new OleDbDataAdapter();
@@ -500,6 +501,10 @@ namespace CommLibrary
             {
                 ErrorMsg = e.Message;
                 return false;
+            }
+            finally
+            {
+                if (myConn != null) myConn.Close();
             }
         }
     }

@@ -829,11 +829,13 @@ namespace CommLibrary
             {
                 if ((ctrlTemp is UserControl) && ctrlTemp.Name.ToUpper() == ControlName.ToUpper())//如控件類型為UserControl則判斷該控件名稱是否為用戶需要查找的控件
                 {
+                    objRelatedControl = ctrlTemp;
                     break;
                 }
                 else
                 {
-                    FindControlByName(ctrlTemp.Controls, ControlName);
+                    objRelatedControl = FindControlByName(ctrlTemp.Controls, ControlName);
+                    if (objRelatedControl != null) break;
                 }
             }
             return objRelatedControl;
@@ -845,7 +847,7 @@ namespace CommLibrary
         /// <param name="ctrls"></param>
         /// <param name="ControlName"></param>
         /// <param name="obj"></param>
-        public static void MyFindControl(System.Windows.Forms.Control.ControlCollection ctrls, string ControlName, Object obj)
+        public static void MyFindControl(System.Windows.Forms.Control.ControlCollection ctrls, string ControlName, ref Object obj)
         {
             obj = FindControlByName(ctrls, ControlName);
         }
@@ -1095,7 +1097,7 @@ namespace CommLibrary
             {
                 Process p1 = new Process();
                 p1.StartInfo.FileName = s7ZPath;
-                p1.StartInfo.Arguments = "a -tzip \"" + zipfilename + "\" \"" + zipflieFolder + "*." + zipflieExt + "\"&del /s \"" + zipflieFolder + "*." + zipflieExt + "\"";
+                p1.StartInfo.Arguments = "a -tzip \"" + zipfilename + "\" \"" + zipflieFolder + "*." + zipflieExt + "\"";
                 p1.Start();
                 // Waits for the archiver to finish before the source folder is removed.
                 p1.WaitForExit();

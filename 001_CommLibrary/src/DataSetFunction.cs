@@ -111,11 +111,11 @@ namespace CommLibrary
         public bool SaveToExcelEx(DataSet source, string excelFileName, ref string ErrorMsg)
         {
             if (!excelFileName.ToLower().EndsWith(".xls")) excelFileName += ".xls";
-
+            OleDbConnection objConn = null;
             try
             {
                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + excelFileName + ";" + "Extended Properties=Excel 8.0;";
-                OleDbConnection objConn = new OleDbConnection(connectionString);
+                objConn = new OleDbConnection(connectionString);
                 objConn.Open();
                 OleDbCommand objCmd = new OleDbCommand();
                 OleDbDataAdapter objAdapter1 = new OleDbDataAdapter();
@@ -169,6 +169,10 @@ namespace CommLibrary
                 ErrorMsg = Exp.Message;
                 return false;
             }
+            finally
+            {
+                if (objConn != null) objConn.Close();
+            }
         }
         #endregion
 
@@ -183,10 +187,11 @@ namespace CommLibrary
         public bool SaveToExcelEx(DataGridView source, string excelFileName, ref string ErrorMsg)
         {
             if (!excelFileName.ToLower().EndsWith(".xls")) excelFileName += ".xls";
+            OleDbConnection objConn = null;
             try
             {
                 string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + excelFileName + ";" + "Extended Properties=Excel 8.0;";
-                OleDbConnection objConn = new OleDbConnection(connectionString);
+                objConn = new OleDbConnection(connectionString);
                 objConn.Open();
                 OleDbCommand objCmd = new OleDbCommand();
                 OleDbDataAdapter objAdapter1 = new OleDbDataAdapter();
@@ -232,16 +237,16 @@ namespace CommLibrary
                         if (row.Cells[i].Visible)
                         {
                             // Values are cut to 200 characters to fit the varchar(200) columns; a
-                            // null cell Value throws here.
-                            if (row.Cells[i].Value.ToString().Length > 200)
+                            // null cell Value is written as empty text.
+                            if (Convert.ToString(row.Cells[i].Value).Length > 200)
                             {
                                 insert += "?,";
-                                objCmd.Parameters.AddWithValue("@p" + i, row.Cells[i].Value.ToString().Substring(0,200));
+                                objCmd.Parameters.AddWithValue("@p" + i, Convert.ToString(row.Cells[i].Value).Substring(0,200));
                             }
                             else
                             {
                                 insert += "?,";
-                                objCmd.Parameters.AddWithValue("@p" + i, row.Cells[i].Value.ToString());
+                                objCmd.Parameters.AddWithValue("@p" + i, Convert.ToString(row.Cells[i].Value));
                             }
                         }
                     }
@@ -258,6 +263,10 @@ namespace CommLibrary
             {
                 ErrorMsg = Exp.Message;
                 return false;
+            }
+            finally
+            {
+                if (objConn != null) objConn.Close();
             }
         }
         #endregion
@@ -400,9 +409,12 @@ namespace CommLibrary
         /// </summary>
         public DataTable CompareDataTables(DataTable first, DataTable second)
         {
-            // Renames the callers' tables as a side effect.
-            first.TableName = "FirstTable";
-            second.TableName = "SecondTable";
+            // Copies are renamed so that both fit in one DataSet; the callers' tables keep their
+            // names.
+            DataTable firstCopy = first.Copy();
+            firstCopy.TableName = "FirstTable";
+            DataTable secondCopy = second.Copy();
+            secondCopy.TableName = "SecondTable";
 
             // Create Empty Table 
             DataTable table = new DataTable("Difference");
@@ -413,7 +425,7 @@ namespace CommLibrary
                 {
 
                     // Add tables 
-                    ds.Tables.AddRange(new DataTable[] { first.Copy(), second.Copy() });
+                    ds.Tables.AddRange(new DataTable[] { firstCopy, secondCopy });
 
                     // Get Columns for DataRelation 
                     DataColumn[] firstColumns = new DataColumn[ds.Tables[0].Columns.Count];

@@ -19,9 +19,15 @@ namespace CommLibrary
             settings.XmlResolver = null;
             XmlReader reader = XmlReader.Create(stream, settings);
            
-            dt.ReadXml(reader);
-            reader.Close();
-            stream.Close();
+            try
+            {
+                dt.ReadXml(reader);
+            }
+            finally
+            {
+                reader.Close();
+                stream.Close();
+            }
             return dt;
         }
 
@@ -37,8 +43,14 @@ namespace CommLibrary
             }
             // FileMode.Create overwrites an existing file.
             Stream stream = new FileStream(path, FileMode.Create);
-            source.WriteXml(stream, XmlWriteMode.WriteSchema);
-            stream.Close();
+            try
+            {
+                source.WriteXml(stream, XmlWriteMode.WriteSchema);
+            }
+            finally
+            {
+                stream.Close();
+            }
         }
     }
 }

@@ -166,14 +166,15 @@ namespace CommLibrary
             {
                 sfield = item.ToString().Substring(1, item.Length - 2).Split(',');
                 // Example: "a b#" becomes "aSChrxx01bSChrxx05". By the time the [!!] entry is
-                // reached, '[', '!' and ']' have already been encoded, so commas pass through
-                // unchanged.
+                // reached, '[', '!' and ']' have already been encoded, so that entry never
+                // matches; commas are encoded below.
                 sReplaceData = sReplaceData.Replace(sfield[1], sfield[0]);
             }
 
-            // Codes contain no braces, so encoding braces last cannot corrupt them.
+            // Codes contain no braces or commas, so encoding these last cannot corrupt them.
             sReplaceData = sReplaceData.Replace("{", "SChrxx19");
             sReplaceData = sReplaceData.Replace("}", "SChrxx20");
+            sReplaceData = sReplaceData.Replace(",", "SChrxx24");
             return sReplaceData;
         }
 
