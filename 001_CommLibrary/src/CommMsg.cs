@@ -1206,22 +1206,27 @@ namespace CommLibrary
             {
                 string buffer = "";
                 StreamReader sr = new StreamReader(diffFile, Encoding.Default);
-
-                while (!sr.EndOfStream)
+                try
                 {
-                    buffer = sr.ReadLine();
-                    if (buffer.IndexOf("!>") >= 0)//add
+                    while (!sr.EndOfStream)
                     {
-                        // The first four characters, the marker and its padding, are dropped, so a
-                        // line shorter than four characters throws here.
-                        DiffAddCard.Add(buffer.Substring(4, buffer.Length - 4));
-                    }
-                    if (buffer.IndexOf("<!") >= 0)//del
-                    {
-                        DiffDelCard.Add(buffer.Substring(4, buffer.Length - 4));
+                        buffer = sr.ReadLine();
+                        if (buffer.IndexOf("!>") >= 0)//add
+                        {
+                            // The first four characters, the marker and its padding, are dropped,
+                            // so a line shorter than four characters throws here.
+                            DiffAddCard.Add(buffer.Substring(4, buffer.Length - 4));
+                        }
+                        if (buffer.IndexOf("<!") >= 0)//del
+                        {
+                            DiffDelCard.Add(buffer.Substring(4, buffer.Length - 4));
+                        }
                     }
                 }
-                sr.Close();
+                finally
+                {
+                    sr.Close();
+                }
             }
         }
         /// <summary>

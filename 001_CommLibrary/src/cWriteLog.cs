@@ -55,10 +55,12 @@ namespace CommLibrary
                 lock (objlog)
                 {
                     // Write and close.
-                    TextWriter tw = new StreamWriter(file, true);
-                    tw.WriteLine(content);
-                    tw.Close();
-                    tw.Flush();
+                    using (TextWriter tw = new StreamWriter(file, true))
+                    {
+                        tw.WriteLine(content);
+                        tw.Flush();
+                        tw.Close();
+                    }
                 }
                     
                 
