@@ -113,7 +113,7 @@ public class ChecksTests
 
         DateTimeFunction dtf = new DateTimeFunction();
         Assert.Equal(2.0, dtf.calc2DayDiff("2024/03/01", "2024/02/28"));
-        Assert.Equal(-1.0, dtf.calc2DayDiff("bad", "2024/02/28"));
+        Assert.Equal(double.NaN, dtf.calc2DayDiff("bad", "2024/02/28"));
         Assert.True(dtf.IsBetweenTimeRange("12:00", "08:00", "18:00"));
         Assert.False(dtf.IsBetweenTimeRange("19:00", "08:00", "18:00"));
         Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), dtf.getTodayYYYYMMDD());

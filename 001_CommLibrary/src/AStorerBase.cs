@@ -125,8 +125,10 @@ namespace CommLibrary
         {
             Elapsed(e);
             // The interval is re-read after every tick, so a changed WriteSecond takes effect from
-            // the next period. Setting Interval also restarts the countdown.
-            mJobTimer.Interval = mWriteSecond * 1000;
+            // the next period. Setting Interval also restarts the countdown. Terminate may have
+            // nulled mJobTimer meanwhile; the stopped timer is then left alone.
+            System.Timers.Timer timer = mJobTimer;
+            if (timer != null) timer.Interval = mWriteSecond * 1000;
         }
         #endregion Methods
 

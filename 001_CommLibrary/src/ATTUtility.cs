@@ -420,14 +420,14 @@ namespace CommLibrary
                 }
                 return true;
             }
-            catch (IOException e)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 ErrorMsg = e.Message;
                 return false;
             }
             finally
             {
-                // The writer is closed even when an exception other than IOException escapes.
+                // The writer is closed even when an exception not caught above escapes.
                 if (Text != null) Text.Close();
             }
         }

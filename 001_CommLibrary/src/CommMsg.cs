@@ -969,10 +969,11 @@ namespace CommLibrary
         /// <summary>
         /// Appends the lines to share\recdata\AUTHRETURN\&lt;yyyyMMdd&gt;\&lt;name&gt;&lt;ext&gt;
         /// under the application folder; an empty list writes nothing and creates no folder.
+        /// Returns false when the file cannot be written.
         /// </summary>
-        public static void savetofile(string inFilename, string inExtName, List<string> rtnList)
+        public static bool savetofile(string inFilename, string inExtName, List<string> rtnList)
         {
-            if (rtnList.Count == 0) return;
+            if (rtnList.Count == 0) return true;
 
             string RecFolder = Application.StartupPath + "\\share\\recdata\\AUTHRETURN\\" + System.DateTime.Now.ToString("yyyyMMdd") + "\\";
             //* 若處無此資料夾, 則自動產生
@@ -996,22 +997,25 @@ namespace CommLibrary
                     {
                         sw.Close();
                         fs.Close();
+                        return false;
                     }
                 }
 
                 sw.Close();
                 fs.Close();
+                return true;
             }
             catch (Exception ex)
             {
+                return false;
             }
         }
         /// <summary>
         /// Appends one line to
         /// &lt;inPath&gt;\share\stopwatch\&lt;yyyyMMdd&gt;\&lt;name&gt;&lt;ext&gt;, creating the
-        /// day folder on first use.
+        /// day folder on first use. Returns false when the file cannot be written.
         /// </summary>
-        public static void savetopathfile(string inPath, string inFilename, string inExtName, string rtnList)
+        public static bool savetopathfile(string inPath, string inFilename, string inExtName, string rtnList)
         {
             string RecFolder = inPath + "\\share\\stopwatch\\" + System.DateTime.Now.ToString("yyyyMMdd") + "\\";
             //* 若處無此資料夾, 則自動產生
@@ -1032,13 +1036,16 @@ namespace CommLibrary
                 {
                     sw.Close();
                     fs.Close();
+                    return false;
                 }
 
                 sw.Close();
                 fs.Close();
+                return true;
             }
             catch (Exception ex)
             {
+                return false;
             }
         }
         /// <summary>
@@ -1336,10 +1343,11 @@ namespace CommLibrary
         }
         /// <summary>
         /// Appends the lines to the given full path; an empty list leaves the file untouched.
+        /// Returns false when the file cannot be written.
         /// </summary>
-        public static void SaveFileToPath(string inPathFilename, List<string> rtnList)
+        public static bool SaveFileToPath(string inPathFilename, List<string> rtnList)
         {
-            if (rtnList.Count == 0) return;
+            if (rtnList.Count == 0) return true;
             string file = inPathFilename; //路徑檔名
             try
             {
@@ -1356,14 +1364,17 @@ namespace CommLibrary
                     {
                         sw.Close();
                         fs.Close();
+                        return false;
                     }
                 }
 
                 sw.Close();
                 fs.Close();
+                return true;
             }
             catch (Exception ex)
             {
+                return false;
             }
         }
         public static void OpenFile(string filePath)

@@ -86,7 +86,7 @@ namespace CommLibrary
                     }
                     return true;
                 }
-                catch (IOException Exp)
+                catch (Exception Exp) when (Exp is IOException || Exp is UnauthorizedAccessException)
                 {
                     ErrorMsg = Exp.Message;
                     return false;
@@ -287,7 +287,7 @@ namespace CommLibrary
 
                 return true;
             }
-            catch (IOException Exp)
+            catch (Exception Exp) when (Exp is IOException || Exp is UnauthorizedAccessException)
             {
                 ErrorMsg = Exp.Message;
                 return false;

@@ -281,8 +281,8 @@ namespace CommLibrary
             }
             catch (Exception)
             {
-                // -1 also comes from valid input where sDate1 is exactly one day before sDate2.
-                return -1;
+                // NaN, which no two valid dates give, marks a date that cannot be parsed.
+                return double.NaN;
             }
         }
 
