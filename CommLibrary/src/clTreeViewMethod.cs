@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace CommLibrary
 {
     /// <summary>
-    /// 方案一
+    /// Checks or unchecks every node of a TreeView, children included.
     /// </summary>
     public static class clTreeViewCheck
     {
@@ -45,7 +45,6 @@ namespace CommLibrary
     }
 
     /// <summary>
-    /// 方案二
     ///後台輸出流程:Form → Console → TextWriter → _output.Text
     /// </summary>
     public class clTextConsole : System.IO.TextWriter
@@ -106,7 +105,6 @@ namespace CommLibrary
     }
 
     /// <summary>
-    /// 方案三
     /// 字串置換
     /// </summary>
     public static class clExportSpeicalChar

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace CommLibrary
 {
     /// <summary>
-    /// 方案一： 執行緒使用讀寫鎖定來保護寫檔。
+    /// 執行緒使用讀寫鎖定來保護寫檔。
     /// </summary>
     public static class clWriteFileWithThreadSafe
     {
