@@ -238,7 +238,7 @@ namespace CommLibrary
             // seconds.
             if (strDT1.Length == 19)
             {
-                dtDT1 = Convert.ToDateTime(strDT1.Substring(0, 16).ToString());
+                dtDT1 = Convert.ToDateTime(strDT1.Substring(0, 16));
             }
             else
             {
@@ -247,7 +247,7 @@ namespace CommLibrary
             DateTime dtDT2;
             if (strDT2.Length == 19)
             {
-                dtDT2 = Convert.ToDateTime(strDT2.Substring(0, 16).ToString());
+                dtDT2 = Convert.ToDateTime(strDT2.Substring(0, 16));
             }
             else
             {

@@ -57,7 +57,7 @@ namespace CommLibrary
                     IniReadValue = temp.ToString();
                 }
                 catch { }
-                return IniReadValue.ToString();
+                return IniReadValue;
             }
 
 

@@ -194,7 +194,7 @@ namespace CommLibrary
 
             // Path layout: <base>\Language\<code>\HDLanguage.hdres, for example
             // ...\Language\EN\HDLanguage.hdres.
-            string strFilePath = System.AppDomain.CurrentDomain.BaseDirectory.ToString() + @"\Language\" + curLanguage + "\\" + _languageFile;
+            string strFilePath = System.AppDomain.CurrentDomain.BaseDirectory + @"\Language\" + curLanguage + "\\" + _languageFile;
 
             // A missing file yields an empty string rather than an exception, so callers always
             // get a string back.
@@ -1149,7 +1149,7 @@ namespace CommLibrary
         /// </summary>
         public static void calldiff(string deviceID, string newfilename)
         {
-            string rtnStr = System.AppDomain.CurrentDomain.BaseDirectory.ToString();//App base directory
+            string rtnStr = System.AppDomain.CurrentDomain.BaseDirectory;//App base directory
             string oldfilename = newfilename;
             string newAuthFile = newfilename.Replace("AuthFile", "AuthFileLast");
             string oldPat = rtnStr + "\\Share\\AuthFileDiff\\";
@@ -1325,12 +1325,12 @@ namespace CommLibrary
                 }
                 if (i.GetType().ToString() == "System.Windows.Forms.CheckBox")
                 {
-                    ((CheckBox)i).Checked = (xmlini.GetKey(inFormName + "_" + i.Name, "0") == "1" ? true : false);
+                    ((CheckBox)i).Checked = xmlini.GetKey(inFormName + "_" + i.Name, "0") == "1";
                     continue;
                 }
                 if (i.GetType().ToString() == "System.Windows.Forms.RadioButton")
                 {
-                    ((RadioButton)i).Checked = (xmlini.GetKey(inFormName + "_" + i.Name, "0") == "1" ? true : false);
+                    ((RadioButton)i).Checked = xmlini.GetKey(inFormName + "_" + i.Name, "0") == "1";
                     continue;
                 }
                 if (i.GetType().ToString() == "System.Windows.Forms.ComboBox")

@@ -183,7 +183,7 @@ namespace CommLibrary
             // Example: "... 10:00:59" minus "... 10:00:00" gives 0.
             if (strDT1.Length == 19)
             {
-                dtDT1 = System.Convert.ToDateTime(strDT1.Substring(0, 16).ToString());
+                dtDT1 = System.Convert.ToDateTime(strDT1.Substring(0, 16));
             }
             else
             {
@@ -193,7 +193,7 @@ namespace CommLibrary
             DateTime dtDT2;
             if (strDT2.Length == 19)
             {
-                dtDT2 = System.Convert.ToDateTime(strDT2.Substring(0, 16).ToString());
+                dtDT2 = System.Convert.ToDateTime(strDT2.Substring(0, 16));
             }
             else
             {
@@ -201,7 +201,7 @@ namespace CommLibrary
             }
 
             // Signed: positive when DT1 is later than DT2.
-            return (double)(dtDT1 - dtDT2).TotalMinutes;
+            return (dtDT1 - dtDT2).TotalMinutes;
         }
 
 
@@ -219,7 +219,7 @@ namespace CommLibrary
                 ts = dtDT2 - dtDT1;
             }            
 
-            return (double)ts.TotalMinutes;
+            return ts.TotalMinutes;
         }
 
 

@@ -39,7 +39,7 @@ namespace CommLibrary
             System.DateTime sbBuffer = System.DateTime.Now;
 
             File.AppendAllText(filePath, err + "  " +  sbBuffer.ToString());
-            File.AppendAllText(filePath, System.String.Format("\r\n"));
+            File.AppendAllText(filePath, "\r\n");
             
         }
     }

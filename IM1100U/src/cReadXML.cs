@@ -19,7 +19,7 @@ namespace IM1100U
             {
                 // Any failure, including an entry without a comma, returns the table as built so
                 // far, possibly with no rows.
-                using (System.IO.Stream xmlStream = new System.IO.FileStream(@file, FileMode.Open, FileAccess.Read))
+                using (System.IO.Stream xmlStream = new System.IO.FileStream(file, FileMode.Open, FileAccess.Read))
                 {
                     string[] xmlFormat;
                     foreach (string xmlFormatString in tableschema)

@@ -286,7 +286,7 @@ namespace CommonFunction
             UInt32[]  udata = new UInt32[20];
              
             for(int i=0;i<4;i++)
-                udata[i] = (UInt32)((UInt32)UIDCode[i] ^ (UInt32)UIDCode[i + 4]);
+                udata[i] = (UInt32)(UIDCode[i] ^ UIDCode[i + 4]);
 
             UInt32 retValue;
             retValue = Encrypt(udata, 0, 2);
@@ -328,12 +328,12 @@ namespace CommonFunction
                 KEYDATA[i] = (UInt32)Convert.ToByte(BK1_Data.Substring(i * 2, 2), 16) + (UInt32)Convert.ToByte(BK1_Data.Substring((i + 6) * 2, 2), 16);
             
             //Zone的支持范围不能大于65535
-            KEYDATA[6] = (UInt32)(KEYDATA[0] + (Zone & 0xff));
-            KEYDATA[7] = (UInt32)(KEYDATA[1] + ((Zone >> 8) & 0xff));
+            KEYDATA[6] = KEYDATA[0] + (Zone & 0xff);
+            KEYDATA[7] = KEYDATA[1] + ((Zone >> 8) & 0xff);
 
             //计算项目代码
             for (int i = 0; i < 8; i++) 
-                udata[i] = (UInt32)(ProjCode[i] ^ KEYDATA[i]);
+                udata[i] = ProjCode[i] ^ KEYDATA[i];
             
             UInt32 retValue;
             retValue = Encrypt(udata, 0, 8);
@@ -345,7 +345,7 @@ namespace CommonFunction
 
             //计算卡号UID
             for (int i = 0; i < 8; i++)
-                udata[i] = (UInt32)(UIDCode[i] ^ KEYDATA[i]);
+                udata[i] = UIDCode[i] ^ KEYDATA[i];
 
             retValue = Encrypt(udata, 0, 8);
             s += Convert.ToString((retValue & 0xff), 16).PadLeft(2, '0');
@@ -374,12 +374,12 @@ namespace CommonFunction
             for (int i = 0; i < 6; i++)
                 KEYDATA[i] = (UInt32)Convert.ToByte(BK1_Data.Substring(i * 2, 2), 16) + (UInt32)Convert.ToByte(BK1_Data.Substring((i + 6) * 2, 2), 16);
 
-            KEYDATA[6] = (UInt32)(KEYDATA[0] + KEYDATA[1] ^ KEYDATA[2]);
-            KEYDATA[7] = (UInt32)(KEYDATA[3] + KEYDATA[4] ^ KEYDATA[5]);
+            KEYDATA[6] = KEYDATA[0] + KEYDATA[1] ^ KEYDATA[2];
+            KEYDATA[7] = KEYDATA[3] + KEYDATA[4] ^ KEYDATA[5];
 
             //计算项目代码
             for (int i = 0; i < 8; i++)
-                udata[i] = (UInt32)(ProjCode[i] ^ KEYDATA[i]);
+                udata[i] = ProjCode[i] ^ KEYDATA[i];
 
             UInt32 retValue;
             retValue = Encrypt(udata, 0, 8);
@@ -390,7 +390,7 @@ namespace CommonFunction
 
             //计算卡号UID
             for (int i = 0; i < 8; i++)
-                udata[i] = (UInt32)(UIDCode[i] ^ KEYDATA[i]);
+                udata[i] = UIDCode[i] ^ KEYDATA[i];
 
             retValue = Encrypt(udata, 0, 8);
             s += Convert.ToString((retValue & 0xff), 16).PadLeft(2, '0');
@@ -421,11 +421,11 @@ namespace CommonFunction
                                     + (Convert.ToInt16(BK6_Data.Substring(i * 2, 2), 16) ^ (BK_Num + 2)));
 
             for (int i = 0; i < 8; i++)
-                KEYDATA[i] = (UInt32)(KEYDATA[i] + KEYDATA[i + 8]);
+                KEYDATA[i] = KEYDATA[i] + KEYDATA[i + 8];
 
                 //计算项目代码
             for (int i = 0; i < 8; i++)
-                udata[i] = (UInt32)(ProjCode[i] ^ KEYDATA[i]);
+                udata[i] = ProjCode[i] ^ KEYDATA[i];
 
             UInt32 retValue;
             retValue = Encrypt(udata, 0, 8);
@@ -436,7 +436,7 @@ namespace CommonFunction
 
             //计算卡号UID
             for (int i = 0; i < 8; i++)
-                udata[i] = Convert.ToUInt32(UIDCode[i] ^ KEYDATA[i]);
+                udata[i] = UIDCode[i] ^ KEYDATA[i];
 
             retValue = Encrypt(udata, 0, 8);
             s += Convert.ToString((retValue & 0xff), 16).PadLeft(2, '0');
