@@ -14,7 +14,7 @@ namespace CommLibrary
     /// </summary>
     public class ATTUtility
     {
-        public void genYear(ToolStripComboBox ComBoxMonth)
+        public void genYear(ToolStripComboBox ComBoxYear)
         {
             DateTime FromDate;
             DateTime ToDate;
@@ -25,10 +25,10 @@ namespace CommLibrary
             // ToDate is counted from today, not from FromDate, so the list runs from last year to
             // twelve years ahead, 14 entries.
             ToDate = NowDate.AddYears(12);
-            ComBoxMonth.Items.Clear();
+            ComBoxYear.Items.Clear();
             for (DateTime d = FromDate; d <= ToDate; d = d.AddYears(1))
             {
-                ComBoxMonth.Items.Add(d.Year.ToString());
+                ComBoxYear.Items.Add(d.Year.ToString());
             }
         }
         /// <summary>
@@ -450,14 +450,12 @@ namespace CommLibrary
                 myConn = new OleDbConnection(connStr);
                 myConn.Open();
                 OleDbCommand myCmd = new OleDbCommand();
-                OleDbDataAdapter myDa = new OleDbDataAdapter();
                 myCmd.Connection = myConn;
-                string newTable, sNewFile, sCapVal, sValue;
+                string newTable, sCapVal, sValue;
                 Int32 ColumnQty, iLine;
                 foreach (DataTable Table in source.Tables)
                 {
                     newTable = "";
-                    sNewFile = "";
                     sCapVal = "";
                     ColumnQty = Table.Columns.Count;
                     foreach (DataColumn Column in Table.Columns)

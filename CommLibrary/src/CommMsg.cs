@@ -128,13 +128,11 @@ namespace CommLibrary
         /// </summary>
         public static string Language(string xmlPath)
         {
-            string strLanguage;
             CommLibrary.XmlINI objXmlINI = new CommLibrary.XmlINI();
 
             // A null default is kept on purpose so the caller can tell a missing key from a set
             // one.
-            strLanguage = objXmlINI.GetKey(xmlPath, "ActiveLanguage", null);
-            return strLanguage;
+            return objXmlINI.GetKey(xmlPath, "ActiveLanguage", null);
         }
         public static string Language()
         {
@@ -623,12 +621,10 @@ namespace CommLibrary
         {
             // Writes the value in hex and reads those digits back as decimal, which decodes packed
             // BCD: 0x25 (37) gives "25" and then 25.
-            int decVal = 0;
             string hexVal = Convert.ToString(binVal, 16);
             // A value whose hex form has a letter, for example 0x1A, makes the decimal parse
             // throw.
-            decVal = Convert.ToInt32(hexVal);
-            return decVal;
+            return Convert.ToInt32(hexVal);
         }
 
         /// <summary>
@@ -639,11 +635,9 @@ namespace CommLibrary
         /// <returns>數值</returns>
         public static string Bin2Dec(int binVal, int len)
         {
-            string decVal = null;
             // Same BCD decode, then zero-padded to len digits; len of 0 or less pads to 2, so 0x07
             // gives "07". The result must fit an Int16.
-            decVal = Convert.ToInt16(Convert.ToString(binVal, 16)).ToString("D" + (len > 0 ? len : 2));
-            return decVal;
+            return Convert.ToInt16(Convert.ToString(binVal, 16)).ToString("D" + (len > 0 ? len : 2));
 
         }
         /// <summary>
@@ -1149,13 +1143,12 @@ namespace CommLibrary
         /// </summary>
         public static void calldiff(string deviceID, string newfilename)
         {
-            string rtnStr = System.AppDomain.CurrentDomain.BaseDirectory;//App base directory
-            string oldfilename = newfilename;
-            string newAuthFile = newfilename.Replace("AuthFile", "AuthFileLast");
-            string oldPat = rtnStr + "\\Share\\AuthFileDiff\\";
+            string appBaseDir = System.AppDomain.CurrentDomain.BaseDirectory;
+            string lastAuthFile = newfilename.Replace("AuthFile", "AuthFileLast");
+            string oldPat = appBaseDir + "\\Share\\AuthFileDiff\\";
             if (!File.Exists(newfilename))
                 return;
-            if (File.Exists(newAuthFile))
+            if (File.Exists(lastAuthFile))
             {
                 // The batch file name is prefixed with the device ID, so devices do not overwrite
                 // each other's script or result.
@@ -1166,7 +1159,7 @@ namespace CommLibrary
                 // The old result is deleted first so that a failed diff does not leave a stale
                 // result behind.
                 sw.WriteLine("del \"" + oldPat + deviceID + "difresult.txt\"");
-                sw.WriteLine("windiff \"" + newAuthFile + "\" \"" + oldfilename + "\" -fx \"" + oldPat + deviceID + "difresult.txt\"");
+                sw.WriteLine("windiff \"" + lastAuthFile + "\" \"" + newfilename + "\" -fx \"" + oldPat + deviceID + "difresult.txt\"");
                 sw.Close();
 
                 ProcessStartInfo startInfo = new ProcessStartInfo(oldPat + deviceID + "goDiff.bat");

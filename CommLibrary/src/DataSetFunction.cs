@@ -118,7 +118,6 @@ namespace CommLibrary
                 objConn = new OleDbConnection(connectionString);
                 objConn.Open();
                 OleDbCommand objCmd = new OleDbCommand();
-                OleDbDataAdapter objAdapter1 = new OleDbDataAdapter();
                 objCmd.Connection = objConn;
 
                 foreach (DataTable Table in source.Tables)
@@ -127,7 +126,7 @@ namespace CommLibrary
                     string create = "";
                     string insert = "";
                     string strcol = "";
-                    int AllRows = Table.Columns.Count;
+                    int ColumnQty = Table.Columns.Count;
                     foreach (DataColumn column in Table.Columns)
                     {
                         create += "[" + column.Caption + "] varchar(200),";
@@ -147,7 +146,7 @@ namespace CommLibrary
                     {
                         insert = "";
                         objCmd.Parameters.Clear();
-                        for (int i = 0; i < AllRows; i++)
+                        for (int i = 0; i < ColumnQty; i++)
                         {
                             insert += "?,";
                             // Values are bound through positional '?' parameters, so their order
@@ -194,14 +193,13 @@ namespace CommLibrary
                 objConn = new OleDbConnection(connectionString);
                 objConn.Open();
                 OleDbCommand objCmd = new OleDbCommand();
-                OleDbDataAdapter objAdapter1 = new OleDbDataAdapter();
                 objCmd.Connection = objConn;
                 string create = "";
                 string insert = "";
                 string strcol = "";
-                // AllRows counts hidden columns too; the visibility test below keeps the
+                // ColumnQty counts hidden columns too; the visibility test below keeps the
                 // placeholders aligned with the visible header list.
-                int AllRows = source.ColumnCount;
+                int ColumnQty = source.ColumnCount;
                 foreach (DataGridViewColumn column in source.Columns)
                 {
                     if (column.Visible)
@@ -232,7 +230,7 @@ namespace CommLibrary
                 {
                     insert = "";
                     objCmd.Parameters.Clear();
-                    for (int i = 0; i < AllRows; i++)
+                    for (int i = 0; i < ColumnQty; i++)
                     {
                         if (row.Cells[i].Visible)
                         {
@@ -475,13 +473,13 @@ namespace CommLibrary
 
         public object DataSetFirstLast(string strStartDate, string strEndDate)
         {
-            object objRetire = null;
+            object objReturn = null;
             try
             {
 
             }
             catch (Exception) { }
-            return objRetire;
+            return objReturn;
         }
 
 

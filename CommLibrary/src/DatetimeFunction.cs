@@ -273,10 +273,7 @@ namespace CommLibrary
             {
                 DateTime date1 = System.Convert.ToDateTime(sDate1);
                 DateTime date2 = System.Convert.ToDateTime(sDate2);
-                TimeSpan datespace = new TimeSpan();
-
-                datespace = date1 - date2;
-                return datespace.TotalDays;
+                return (date1 - date2).TotalDays;
 
             }
             catch (Exception)

@@ -25,13 +25,13 @@ namespace IM1100U
         /// </summary>
         public XmlINI(string inPath)
         {
-            string TemplatePath = inPath + "\\Config.xml";
-            if (!System.IO.File.Exists(TemplatePath))
+            string sPath = inPath + "\\Config.xml";
+            if (!System.IO.File.Exists(sPath))
             {
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.InnerXml = "<Settings></Settings>";
-                xmlDoc.Save(TemplatePath);
+                xmlDoc.Save(sPath);
             }
         }
 

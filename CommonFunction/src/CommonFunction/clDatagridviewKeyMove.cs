@@ -15,7 +15,6 @@ namespace CommonFunction
             {
                 if (dataGridView1.SelectedRows.Count > 0)
                 {
-                    int N = dataGridView1.Rows.Count;//数据行数
                     int i = dataGridView1.SelectedCells[0].OwningRow.Index;//当前数据行
                     try
                     {
@@ -50,7 +49,6 @@ namespace CommonFunction
             {
                 if (dataGridView1.SelectedRows.Count > 0)
                 {
-                    int N = dataGridView1.Rows.Count;//数据行数
                     int i = dataGridView1.SelectedCells[0].OwningRow.Index;//当前数据行
                     try
                     {

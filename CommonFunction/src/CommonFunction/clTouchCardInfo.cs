@@ -224,8 +224,6 @@ namespace CommonFunction
 
         private DateTime ByteToDateTime(string strByte)
         {
-            DateTime retValue = DateTime.MinValue;
-
             string sYear = Convert.ToString(Convert.ToInt16(strByte.Substring(0, 2))  + 2000);
             string sMin = strByte.Substring(2, 1) + "0";
             
@@ -233,8 +231,7 @@ namespace CommonFunction
             string sDay = strByte.Substring(4, 2);
             string sHour = strByte.Substring(6, 2);
 
-            retValue = Convert.ToDateTime(sYear + "/" + sMounth + "/" + sDay + " " + sHour + ":" + sMin + ":00");
-            return retValue;
+            return Convert.ToDateTime(sYear + "/" + sMounth + "/" + sDay + " " + sHour + ":" + sMin + ":00");
         }
         
 
@@ -270,8 +267,7 @@ namespace CommonFunction
                 length--;
             }
 
-            uint temp = Key[retValue & 0x07];
-            retValue ^= temp;
+            retValue ^= Key[retValue & 0x07];
 
             return retValue;
         }
@@ -621,12 +617,11 @@ namespace CommonFunction
                 else
                 {
                     //写数据块前 进行 正常验证工作
-                    clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
 
                     string valuekey = "";
                     if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
                     {
-                        valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
+                        valuekey = TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
                     }
 
                     readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
@@ -706,12 +701,11 @@ namespace CommonFunction
                 else
                 {
                     //写数据块前 进行 正常验证工作
-                    clTouchCardInfo OTouchCardInfo = new clTouchCardInfo();
 
                     string valuekey = "";
                     if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
                     {
-                        valuekey = OTouchCardInfo.TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
+                        valuekey = TypeEncrypt(MeldeLio.clSelleVelInfo.sProjectCode, uidcode, Param_ScoutData[1]);
                     }
 
                     readResult = OIM1000.writeblockstr(1, Param_ScoutData[1], valuekey);
