@@ -52,7 +52,7 @@ namespace CommLibrary
 
                     // Values are read into a 255-character buffer, so longer values come back
                     // truncated; a missing key gives the empty default.
-                    GetPrivateProfileString(Section, Key, "", temp, 255, sinifilename);
+                    GetPrivateProfileString(Section, Key, "", temp, temp.Capacity, sinifilename);
 
                     IniReadValue = temp.ToString();
                 }

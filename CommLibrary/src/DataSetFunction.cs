@@ -491,7 +491,7 @@ namespace CommLibrary
             byte[] buffer = new byte[2000];
             int len;
             // Copies in 2000-byte chunks until Read returns 0; neither stream is closed.
-            while ((len = input.Read(buffer, 0, 2000)) > 0)
+            while ((len = input.Read(buffer, 0, buffer.Length)) > 0)
             {
                 output.Write(buffer, 0, len);
             }

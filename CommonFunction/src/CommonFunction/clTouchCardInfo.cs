@@ -489,8 +489,8 @@ namespace CommonFunction
                     UID = msg.Substring(3, msg.Length - 3);
 
                     _uidcode = new byte[8];
-                    Array.Clear(_uidcode, 0, 8);
-                    Array.Copy(sn, 0, _uidcode, 0, 8);
+                    Array.Clear(_uidcode, 0, _uidcode.Length);
+                    Array.Copy(sn, 0, _uidcode, 0, _uidcode.Length);
                 }
                 else
                 {
