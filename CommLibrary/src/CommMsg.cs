@@ -1088,26 +1088,26 @@ namespace CommLibrary
         /// 呼叫7za 處理壓縮檔及刪除來源檔名,將剩下的空目錄及檔名刪除
         /// </summary>
         /// <param name="s7ZPath"></param>
-        /// <param name="zipflieFolder"></param>
+        /// <param name="zipfileFolder"></param>
         /// <param name="zipfilename"></param>
         /// <returns></returns>
-        public static bool call7za(string s7ZPath, string zipflieFolder, string zipflieExt, string zipfilename)
+        public static bool call7za(string s7ZPath, string zipfileFolder, string zipfileExt, string zipfilename)
         {
             bool rtnVar = false;
             try
             {
                 Process p1 = new Process();
                 p1.StartInfo.FileName = s7ZPath;
-                p1.StartInfo.Arguments = "a -tzip \"" + zipfilename + "\" \"" + zipflieFolder + "*." + zipflieExt + "\"";
+                p1.StartInfo.Arguments = "a -tzip \"" + zipfilename + "\" \"" + zipfileFolder + "*." + zipfileExt + "\"";
                 p1.Start();
                 // Waits for the archiver to finish before the source folder is removed.
                 p1.WaitForExit();
 
-                if (Directory.Exists(zipflieFolder))
+                if (Directory.Exists(zipfileFolder))
                 {
                     // The whole source folder is deleted recursively after zipping, including
                     // files that did not match the extension.
-                    Directory.Delete(zipflieFolder, true);
+                    Directory.Delete(zipfileFolder, true);
                 }
                 rtnVar = true;
             }

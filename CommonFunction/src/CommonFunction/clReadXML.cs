@@ -31,9 +31,9 @@ namespace CommonFunction
                         xmldt.Columns.Add(sourcestrs[0], typeof(int));
                     }
                 }
-                using (Stream xmlstrem = new FileStream(file, FileMode.Open, FileAccess.Read))
+                using (Stream xmlstream = new FileStream(file, FileMode.Open, FileAccess.Read))
                 {
-                    xmldt.ReadXml(xmlstrem);
+                    xmldt.ReadXml(xmlstream);
                     return xmldt;
                 }
             }

@@ -227,11 +227,11 @@ namespace CommonFunction
             string sYear = Convert.ToString(Convert.ToInt16(strByte.Substring(0, 2))  + 2000);
             string sMin = strByte.Substring(2, 1) + "0";
             
-            string sMounth = Convert.ToString(Convert.ToInt16(strByte.Substring(3, 1), 16)).PadLeft(2,'0');
+            string sMonth = Convert.ToString(Convert.ToInt16(strByte.Substring(3, 1), 16)).PadLeft(2,'0');
             string sDay = strByte.Substring(4, 2);
             string sHour = strByte.Substring(6, 2);
 
-            return Convert.ToDateTime(sYear + "/" + sMounth + "/" + sDay + " " + sHour + ":" + sMin + ":00");
+            return Convert.ToDateTime(sYear + "/" + sMonth + "/" + sDay + " " + sHour + ":" + sMin + ":00");
         }
         
 
