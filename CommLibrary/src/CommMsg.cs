@@ -976,33 +976,7 @@ namespace CommLibrary
 
             // inExtName is appended as given, so it must include its leading dot.
             string file = RecFolder + inFilename + inExtName;//路徑檔名
-            try
-            {
-                FileStream fs = new FileStream(file, FileMode.Append, FileAccess.Write, FileShare.Read);
-                StreamWriter sw = new StreamWriter(fs);
-
-                foreach (string s in rtnList)
-                {
-                    try
-                    {
-                        sw.WriteLine(s);
-                    }
-                    catch (Exception ex)
-                    {
-                        sw.Close();
-                        fs.Close();
-                        return false;
-                    }
-                }
-
-                sw.Close();
-                fs.Close();
-                return true;
-            }
-            catch (Exception ex)
-            {
-                return false;
-            }
+            return SaveFileToPath(file, rtnList);
         }
         /// <summary>
         /// Appends one line to
