@@ -58,8 +58,6 @@ namespace CommLibrary
                     using (TextWriter tw = new StreamWriter(file, true))
                     {
                         tw.WriteLine(content);
-                        tw.Flush();
-                        tw.Close();
                     }
                 }
                     

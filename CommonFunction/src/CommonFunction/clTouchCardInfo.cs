@@ -617,7 +617,6 @@ namespace CommonFunction
                 else
                 {
                     //写数据块前 进行 正常验证工作
-
                     string valuekey = "";
                     if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
                     {
@@ -701,7 +700,6 @@ namespace CommonFunction
                 else
                 {
                     //写数据块前 进行 正常验证工作
-
                     string valuekey = "";
                     if (MeldeLio.clSelleVelInfo.bActiveEncrypt & ((MeldeLio.clSelleVelInfo.sProjectCode.Length == 8)))
                     {
